@@ -1,0 +1,16 @@
+[System.Serializable]
+public class door_open : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.GameObject enemies;
+
+	/// <summary>
+	/// Enemies stay inactive until something enters this trigger, then they appear.
+	/// </summary>
+	public void Start () { enemies.SetActive(false); }
+
+	public void OnTriggerEnter () { enemies.SetActive(true); }
+
+	public void Main ()
+	{
+	}
+}
