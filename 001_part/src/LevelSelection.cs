@@ -15,7 +15,7 @@ public class LevelSelection : MonoBehaviour {
 	public bool multipleLocks;
 	public Sprite[] multipleLockSprite;
 
-	public ScrollSnapRect scroll;
+	public ScrollRectSnap scroll;
 	public LevelManager levelmanager;
 
 	int totalunlocked;
@@ -42,7 +42,7 @@ public class LevelSelection : MonoBehaviour {
 
     void FixedUpdate () {
 
-		if (scroll._currentPage <= totalunlocked) {
+		if (scroll.minButtonNum <= totalunlocked) {
 			start.interactable = true;
 		}
 		else
@@ -61,7 +61,7 @@ public class LevelSelection : MonoBehaviour {
 	public void btnSelectLevel (int levelNum)
 	{
 		startDialog ();
-		Preferences.Instance.Level = scroll._currentPage;
+		Preferences.Instance.Level = scroll.minButtonNum;
 		levelmanager.StartGame ();
 		// The panel and camera swap only once the screen is fully black, which hides the cut. The
 		// ad and banner change happen as it fades back in.

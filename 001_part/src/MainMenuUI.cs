@@ -23,6 +23,8 @@ public class MainMenuUI : MonoBehaviour {
         if (Preferences.Instance.RateUs % 8 == 0)
         {
             Debug.Log("in rateus");
+            MainMenu.SetActive(false);
+            rate_Us_Panel.SetActive(true);
         }
 
     }
@@ -35,7 +37,7 @@ public class MainMenuUI : MonoBehaviour {
 
     public void btn_RemoveAds()
     {
-        
+        ZalrefenSdk.Instance.RemoveAds();
     }
 
     public void btn_help()
