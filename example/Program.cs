@@ -66,6 +66,7 @@ public static class Program {
 		else {
 			var why = Engine.Trigger(zone, body);
 			if (why != null) Console.WriteLine(why);
+			Engine.Run(Engine.step);
 		}
 	}
 

@@ -63,8 +63,9 @@ namespace DG.Tweening {
 				onStart?.Invoke();
 			}
 			elapsed += Time.deltaTime;
-			set(Mathf.Lerp(from, end, duration > 0f ? elapsed / duration : 1f));
-			if (elapsed < duration - Engine.epsilon) return false;
+			var done = elapsed >= duration - Engine.epsilon;
+			set(done ? end : Mathf.Lerp(from, end, elapsed / duration));
+			if (!done) return false;
 			complete = true;
 			onComplete?.Invoke();
 			return true;
