@@ -15,8 +15,14 @@ public static class Program {
 		var quit = false;
 		Application.quitting += () => quit = true;
 		Command("load Loading");
-		for (string line; !quit && (line = Console.ReadLine()) != null; )
-			Command(line);
+		for (string line; !quit && (line = Console.ReadLine()) != null; ) {
+			try {
+				Command(line);
+			}
+			catch (Exception e) { // as the engine does, a script's error is logged and play goes on 
+				Console.WriteLine(e.GetBaseException().Message);
+			}
+		}
 	}
 
 	public static void Command(string line)
