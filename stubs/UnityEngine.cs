@@ -39,8 +39,6 @@ namespace UnityEngine {
 
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
 		public Component AddComponent(Type type)
 		{
 			var component = Attach((Component)Activator.CreateInstance(type));
@@ -95,7 +93,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag => gameObject.tag;
 		public bool CompareTag(string tag) => gameObject.tag == tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
