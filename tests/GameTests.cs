@@ -39,6 +39,16 @@ public class GameTests {
 	static bool Active(string name) => Get(name).activeInHierarchy;
 	static Canvas FightCanvas => UFE.currentScreen.GetComponentInParent<Canvas>();
 
+	// The battle is logged and shown on the engine's visible canvas, in place of the third person.
+	static void AssertBattleShown(int battle, string log)
+	{
+		Assert.Contains("UFE: battle " + battle, log);
+		Assert.Equal("BattleGUI(Clone)", FightCanvas.transform.GetChild(0).name);
+		Assert.True(FightCanvas.enabled);
+		Assert.False(Active("Player"));
+		Assert.True(Active("UFECamera"));
+	}
+
 	[Fact]
 	public void LoadingFillsTheBarBeforeGameplayAndOnClickSwitchesScene()
 	{
@@ -152,14 +162,9 @@ public class GameTests {
 		Run("enter FightZone1 Rock", "wait 3");
 		Assert.True(Active("FightZone1"));
 		Assert.False(GameManager.intialized);
-		var log = Run("enter FightZone1", "wait 3");
-		Assert.Contains("UFE: battle 0", log);
-		Assert.Equal("BattleGUI(Clone)", FightCanvas.transform.GetChild(0).name);
-		Assert.True(FightCanvas.enabled);
+		AssertBattleShown(0, Run("enter FightZone1", "wait 3"));
 		Assert.Equal(0f, Get("BlackScreen").GetComponent<Image>().color.a);
-		Assert.False(Active("Player"));
 		Assert.False(Active("MainCamera"));
-		Assert.True(Active("UFECamera"));
 		Assert.True(GameManager.intialized);
 		Assert.Contains("FightZone1 is inactive", Run("enter FightZone1"));
 	}
@@ -192,12 +197,8 @@ public class GameTests {
 	{
 		Start("Gameplay", PlayFirstLevel.Concat(WinFirstFight).ToArray());
 		var log = Run("enter FightZone2", "wait 3");
-		Assert.Contains("UFE: battle 1", log);
+		AssertBattleShown(1, log);
 		Assert.DoesNotContain("UFE: character", log);
-		Assert.Equal("BattleGUI(Clone)", FightCanvas.transform.GetChild(0).name);
-		Assert.True(FightCanvas.enabled);
-		Assert.False(Active("Player"));
-		Assert.True(Active("UFECamera"));
 	}
 
 	[Fact]
@@ -208,10 +209,7 @@ public class GameTests {
 		Get("LevelManager").GetComponent<LevelManager>().StartGame();
 		Run("enter BossZone");
 		Assert.False(Get("BossZone").GetComponent<Collider>().enabled);
-		var log = Run("wait 3");
-		Assert.Contains("UFE: battle 2", log);
-		Assert.Equal("BattleGUI(Clone)", FightCanvas.transform.GetChild(0).name);
-		Assert.True(FightCanvas.enabled);
+		AssertBattleShown(2, Run("wait 3"));
 		Assert.False(GameManager.intialized);
 	}
 
