@@ -73,7 +73,7 @@ public class LevelSelection : MonoBehaviour {
 				{
 					ZalrefenSdk.Instance.ShowSequence(1);
 					ZalrefenSdk.Instance.HideBanner();
-				});;
+				});
 		});
 		// The music switches at once, without waiting for the fade.
 		srcBtnClick.clip = bgm2;

@@ -77,8 +77,7 @@ public class ScrollRectSnap : MonoBehaviour {
 			}
 		}
 
-		Vector2 newPosition = new Vector2 (Content.anchoredPosition.x, newY);
-		Content.anchoredPosition = newPosition;
+		Content.anchoredPosition = new Vector2 (Content.anchoredPosition.x, newY);
 	}
 
 	public void StartDrag()
