@@ -1,4 +1,3 @@
-[System.Serializable]
 public class Game_end : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GameObject door;
@@ -15,9 +14,5 @@ public class Game_end : UnityEngine.MonoBehaviour
 	{
 		door.SetActive(true);
 		Particles.SetActive(true);
-	}
-
-	public void Main ()
-	{
 	}
 }

@@ -1,4 +1,3 @@
-[System.Serializable]
 public class Game_start : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GameObject door;
@@ -9,8 +8,4 @@ public class Game_start : UnityEngine.MonoBehaviour
 	/// Any collider entering opens the door, and it never closes again.
 	/// </summary>
 	public void OnTriggerEnter () { door.SetActive(false); }
-
-	public void Main ()
-	{
-	}
 }

@@ -1,4 +1,3 @@
-[System.Serializable]
 public class Gem_collect : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GameObject door;
@@ -20,9 +19,5 @@ public class Gem_collect : UnityEngine.MonoBehaviour
 		door.SetActive(false);
 		gem.SetActive(false);
 		ring.SetActive(true);
-	}
-
-	public void Main ()
-	{
 	}
 }

@@ -1,4 +1,3 @@
-[System.Serializable]
 public class KillScript : UnityEngine.MonoBehaviour
 {
 	public float deadTime;
@@ -8,8 +7,4 @@ public class KillScript : UnityEngine.MonoBehaviour
 	/// end.
 	/// </summary>
 	public void Awake () => UnityEngine.Object.Destroy(gameObject, deadTime);
-
-	public void Main ()
-	{
-	}
 }

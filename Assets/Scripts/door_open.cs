@@ -1,4 +1,3 @@
-[System.Serializable]
 public class door_open : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GameObject enemies;
@@ -9,8 +8,4 @@ public class door_open : UnityEngine.MonoBehaviour
 	public void Start () { enemies.SetActive(false); }
 
 	public void OnTriggerEnter () { enemies.SetActive(true); }
-
-	public void Main ()
-	{
-	}
 }

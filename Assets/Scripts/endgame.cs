@@ -1,4 +1,3 @@
-[System.Serializable]
 public class endgame : UnityEngine.MonoBehaviour
 {
 	public void Start ()
@@ -9,9 +8,5 @@ public class endgame : UnityEngine.MonoBehaviour
 	{
 		// Only the object named exactly "main player" reloads the current scene.
 		if(other.name == "main player") UnityEngine.Application.LoadLevel(UnityEngine.Application.loadedLevel);
-	}
-
-	public void Main ()
-	{
 	}
 }
